@@ -49,7 +49,7 @@ public class MaskScript : MonoBehaviour
 		animator.SetBool("Show", false);
 	}
 
-	public void OnDestory()
+	public void OnDestroy()
 	{
 		_instance = null;
 	}

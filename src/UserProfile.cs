@@ -143,6 +143,34 @@ public class UserProfile : BaseProfile
     #endregion
 
     #region Override
+    public override float soundVolume
+    {
+        get { return get_float("soundVolume", 1); }
+        set { set_float("soundVolume", value); }
+    }
+    public override float musicVolume
+    {
+        get { return get_float("musicVolume", 1); }
+        set { set_float("musicVolume", value); }
+    }
+    public override int maxLevels
+    {
+        get { return get_int("maxLevels", 0); }
+        set { set_int("maxLevels", value); }
+    }
+    public override int levels
+    {
+        get { return get_int("levels", 0); }
+        set { set_int("levels", value); }
+    }
+    public override int getStars(int level)
+    {
+        return get_int("stars" + level, 0);
+    }
+    public override void setStars(int level, int stars)
+    {
+        set_int("stars" + level, stars);
+    }
     /// <summary>
     /// Re-serializes the current account before the final flush.
     /// </summary>

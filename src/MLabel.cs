@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MLabel : MonoBehaviour {
+
+	public string text
+	{
+		set{GetComponent<TextMesh>().text=value;}
+	}
+}
