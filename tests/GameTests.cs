@@ -73,6 +73,7 @@ public class GameTests
         Assert.Equal(0, ball.gravityScale);
         Assert.Equal(0, ball.velocity.y);
         Assert.True(UserInputScript.isValid);
+        Assert.True(Find<Animator>("Player").GetBool("Prepare"));
         Run("hit UserCourt");
         Assert.Equal("Game | 2:1 Win! | time stopped | sound 1 music 1", Run("hit EnemyCourt"));
         Assert.True(Find<AudioSource>("win").isPlaying);
@@ -155,6 +156,9 @@ public class GameTests
         var later = new UserProfile();
         Assert.NotNull(later.Account);
         Assert.Equal((0.25f, 4, 4, 2), (later.soundVolume, later.levels, later.maxLevels, later.getStars(3)));
+        PlayerPrefs.DeleteAll();
+        later.save();
+        Assert.Contains("<GameAccount", PlayerPrefs.GetString("jsonAccountInfo"));
     }
 
     [Fact]

@@ -44,6 +44,7 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
+        // Host only: the key pressed in this frame.
         public static KeyCode pressed;
 
         public static bool GetKeyDown(KeyCode key) { return key == pressed; }
