@@ -57,7 +57,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Component
     {
-        public Vector2 size = new Vector2(1, 1);
+        public Vector2 size;
     }
 
     public class Camera : Component

@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1;
-        public static float time;
+        internal static float time;
 
         // Host only: lets real seconds pass. Game time moves by them scaled by timeScale, and each
         // Invoke whose time comes runs, in order.
