@@ -78,10 +78,11 @@ public class Game : MScene {
 		if(complete)
 		{
 			// Stars go to the level just played before currentLevel is advanced. Finishing level 3
-			// sets maxLevels and levels to 4 and currentLevel to 4.
+			// raises maxLevels and levels to at least 4 (a replay never lowers them) and sets
+			// currentLevel to 4.
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel,stars);
-			MApplication.instance.profile.maxLevels=MApplication.instance.currentLevel+1;
-			MApplication.instance.profile.levels=MApplication.instance.currentLevel+1;
+			MApplication.instance.profile.maxLevels=Mathf.Max(MApplication.instance.profile.maxLevels,MApplication.instance.currentLevel+1);
+			MApplication.instance.profile.levels=Mathf.Max(MApplication.instance.profile.levels,MApplication.instance.currentLevel+1);
 			MApplication.instance.currentLevel++;
 			GameObject.Find("win").audio.Play();
 

@@ -79,6 +79,10 @@ public class GameTests
         Assert.True(Find<AudioSource>("win").isPlaying);
         var profile = MApplication.instance.profile;
         Assert.Equal((2, 1, 1, 1), (profile.getStars(0), profile.levels, profile.maxLevels, MApplication.instance.currentLevel));
+        profile.levels = profile.maxLevels = 5;
+        MApplication.instance.currentLevel = 0;
+        Run("load Game", "hit EnemyCourt", "hit EnemyCourt");
+        Assert.Equal((5, 5), (profile.levels, profile.maxLevels));
     }
 
     [Fact]
