@@ -45,7 +45,9 @@ public class UserInputScript : MonoBehaviour {
 	}
 
 	public void OnMouseUp(){
-
+		// Acts only for a press that served: not while input is closed, nor once the ball has
+		// landed and the character re-prepared.
+		if(!isValid || !CharacterController.Instance.isPitched)return;
 
 		// A 45° arrow gives (90-45)*3 = 135; the result always falls in 0..270.
 		float angle=Mathf.Clamp(90-currentAngle,0f,90f)*3;
@@ -54,7 +56,7 @@ public class UserInputScript : MonoBehaviour {
 			sp.enabled=false;
 		}
 		
-		// Only OnMouseDown checks isValid, so this blocks new throws until set true again.
+		// Blocks new throws until ResetBall sets it true again.
 		isValid=false;
 
 

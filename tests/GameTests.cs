@@ -65,11 +65,13 @@ public class GameTests
         Assert.Equal(Math.Sin(Math.PI / 8), Find<Transform>("Arrow").rotation.z, 3);
         Run("up Input 540 260");
         Assert.False(UserInputScript.isValid);
+        // A press while input is closed neither re-aims the hit nor, released after the landing, closes input.
+        Run("down Input 640 360", "drag Input 740 460", "up Input 740 460", "down Input 640 360");
         Run("hit Player", "hit Player");
         Assert.Equal(-0.4f + 135 * 0.02f, ball.velocity.x, 3);
         Assert.Equal(9 + Math.Sqrt(2) / 3 * 800 * 0.02, ball.velocity.y, 2);
 
-        Assert.StartsWith("Game | 1:0 |", Run("hit EnemyCourt"));
+        Assert.StartsWith("Game | 1:0 |", Run("hit EnemyCourt", "up Input 640 360"));
         Assert.Equal(0, ball.gravityScale);
         Assert.Equal(0, ball.velocity.y);
         Assert.True(UserInputScript.isValid);
