@@ -49,6 +49,7 @@ public class UserInputScript : MonoBehaviour {
 		// landed and the character re-prepared.
 		if(!isValid || !CharacterController.Instance.isPitched)return;
 
+
 		// A 45° arrow gives (90-45)*3 = 135; the result always falls in 0..270.
 		float angle=Mathf.Clamp(90-currentAngle,0f,90f)*3;
 		CharacterController.Instance.SetForce(new Vector2(angle,slider.value*800f));
