@@ -15,7 +15,7 @@ public class EnemyScript : MonoBehaviour
 			audio = GameObject.Find("haa_boy").audio;
 	}
 
-	private void FagOut()
+	private void ReturnBall()
 	{
 		// Random.value is in [0, 1], so x is clamped to [-100, -80] and y to [300, 350]. For
 		// example, 0.5 gives (-80, 300).
@@ -40,7 +40,7 @@ public class EnemyScript : MonoBehaviour
         // Only contacts at or above this enemy's position are returned.
         if (coll.transform.position.y >= transform.position.y)
         {
-            FagOut();
+            ReturnBall();
             // Recorded after the return, so an out ball then counts for the user.
             PartScript.isUserLastTouch = false;
         }
