@@ -143,7 +143,7 @@ public class MApplication
         }
         // Max makes the design canvas cover the view area. For example, 1920x980 against 1280x720
         // gives max(1.5, 1.36) = 1.5.
-        scaleFactor = Mathf.Max(viewArea.width / (float)appWidth, viewArea.height / (float)appHeight);
+        scaleFactor = Mathf.Max(viewArea.width / appWidth, viewArea.height / appHeight);
 
         // Half the visible height in world units. For example, 0.005 * 720 = 3.6, so 7.2 units are
         // shown, which is 100 design pixels per unit.

@@ -40,7 +40,6 @@ using System.IO;
 			string s=Resources.Load<TextAsset>("loc").ToString();
 
 			var serializer = new XmlSerializer(typeof(body));
-			byte[] d=System.Text.Encoding.Unicode.GetBytes(s);
 			using(var reader = new System.IO.StringReader(s))
 			{
 				body = serializer.Deserialize(reader) as body;  

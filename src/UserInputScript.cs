@@ -39,7 +39,6 @@ public class UserInputScript : MonoBehaviour {
 		slider.value=Mathf.Min(distance/maxDistance,1f);
 
 		float angle = Mathf.Atan2(startPos.x - endPos.x, startPos.y - endPos.y);
-		float newAngle = angle * 180 / Mathf.PI;
 		// Arrow points opposite the drag; currentAngle is kept for OnMouseUp.
 		arrowCenter.rotation = Quaternion.AngleAxis(currentAngle=-angle*180 / Mathf.PI + 90, Vector3.forward);
 	}
