@@ -39,38 +39,38 @@ public class MApplication
         MMusic.volume = profile.musicVolume;
 
         Localization.setDictionary("xml/localisation");
-        // Any language not listed falls back to index 2.
+        // Any language not listed falls back to English.
         switch (Application.systemLanguage.ToString())
         {
             case "German":
-                Localization.instance.lang = 8;
+                Localization.instance.lang = Language.German;
                 break;
             case "Polish":
                 Localization.instance.lang = 12;
                 break;
             case "Portuguese":
-                Localization.instance.lang = 11;
+                Localization.instance.lang = Language.Portuguese;
                 break;
             case "Spanish":
-                Localization.instance.lang = 4;
+                Localization.instance.lang = Language.Spanish;
                 break;
             case "French":
-                Localization.instance.lang = 9;
+                Localization.instance.lang = Language.French;
                 break;
             case "Chinese":
-                Localization.instance.lang = 7;
+                Localization.instance.lang = Language.Chinese;
                 break;
             case "Japanese":
-                Localization.instance.lang = 6;
+                Localization.instance.lang = Language.Japanese;
                 break;
             case "Italian":
-                Localization.instance.lang = 3;
+                Localization.instance.lang = Language.Italian;
                 break;
             case "Korean":
-                Localization.instance.lang = 10;
+                Localization.instance.lang = Language.Korean;
                 break;
             default:
-                Localization.instance.lang = 2;
+                Localization.instance.lang = Language.English;
                 break;
         }
     }
